@@ -15,10 +15,8 @@ public class FragDeath : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Both draws span -MinLifeTime to MaxLifeTime; a lifeTime at or below zero removes the
-		// fragment on its first Update.
-		randomSize = Random.Range(-MinLifeTime, MaxLifeTime);
-		lifeTime = Random.Range(-MinLifeTime, MaxLifeTime);
+		randomSize = Random.Range(MinSize, MaxSize);
+		lifeTime = Random.Range(MinLifeTime, MaxLifeTime);
 		transform.localScale = new Vector3 (randomSize, randomSize,randomSize);
 		transform.gameObject.GetComponent<TrailRenderer>().startWidth *= randomSize;
 	}
