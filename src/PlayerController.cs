@@ -187,6 +187,7 @@ public class PlayerController : MonoBehaviour {
 					if(GUI.Button(new Rect(0,120, buttonWidth, buttonHeight), "I QUIT!"))
 					{
 						
+						setTimeNormal();
 						// Loads by scene name, so a scene called Main Menu must be in the build.
 						Application.LoadLevel("Main Menu");
 					}

@@ -151,8 +151,6 @@ public class ShipController : MonoBehaviour
 		if (!paused)
 		{
 			timer += Time.deltaTime;
-			// With no fuel the movement ints keep their last values, so the ship keeps thrusting
-			// in the last held direction.
 			if (fuel > 0)
 			{
 				if (Input.GetKey("w"))
@@ -222,6 +220,12 @@ public class ShipController : MonoBehaviour
 					movingUp = 0;
 				}
 			}		
+			else
+			{
+				movingForward = 0;
+				movingRight = 0;
+				movingUp = 0;
+			}
 
 			_moveDirection = new Vector3(movingRight,movingUp,movingForward);
 			
@@ -229,15 +233,17 @@ public class ShipController : MonoBehaviour
 			// an all-zero input stays zero.
 			_moveDirection = transform.TransformDirection(_moveDirection).normalized;
 			
-			// Scaled by frame time here but applied every physics step, so the thrust depends on
-			// frame rate.
-			_moveDirection *= (moveSpeed*Time.deltaTime);
+			// Scaled by the physics step, as it is applied every physics step.
+			_moveDirection *= (moveSpeed*Time.fixedDeltaTime);
 
-			// Mouse steering is frozen at its last values once fuel runs out; q and e yaw still
-			// work.
+			// Mouse steering stops once fuel runs out; q and e yaw still work.
 			if (fuel >0){
 				rotateV = Input.GetAxis("Mouse Y")*-1;
 				rotateH = Input.GetAxis("Mouse X")*1;
+			}
+			else {
+				rotateV = 0;
+				rotateH = 0;
 			}
 
 			if(Input.GetKey("q"))
@@ -261,7 +267,7 @@ public class ShipController : MonoBehaviour
 			
 			//this is how much control the ship has over it's turn around the x and y axis. the higher the number, the responsive
 			//will be the left and right controls, and up and down.
-			_rotateDirection *= (rotateSpeed * Time.deltaTime);
+			_rotateDirection *= (rotateSpeed * Time.fixedDeltaTime);
 
 			//----------shooting------------
 			
@@ -460,7 +466,7 @@ public class ShipController : MonoBehaviour
 		
 		// ----------------ore HUD Stuff----------------
 		
-		if (oreBarLength >= maxBar/maxOre*60)
+		if (oreBarLength >= 60)
 		{
 			GUI.backgroundColor = green;
 		}

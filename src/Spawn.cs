@@ -29,6 +29,7 @@ public class Spawn : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		parentPosition = transform.position;
 		if (startSpawn)
 		{
 			objSpawn();
@@ -43,8 +44,6 @@ public class Spawn : MonoBehaviour
 		for (int i =0; i < spawnCount; i++)
 		{
 			position = new Vector3(Random.Range(-spawnRange,spawnRange),Random.Range(-spawnRange,spawnRange),Random.Range(-spawnRange,spawnRange));
-			// parentPosition is only set in Update, so a spawn from Start uses zero and places
-			// asteroids around the world origin.
 			position = position + parentPosition;
 			// Random.Range with ints excludes max, so prefabs from index min to max-1 are picked;
 			// max must not exceed the array length.

@@ -28,6 +28,7 @@ public class Spawn_1 : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		parentPosition = transform.position;
 		if (startSpawn)
 		{
 			objSpawn();
@@ -42,8 +43,6 @@ public class Spawn_1 : MonoBehaviour
 		for (int i =0; i < spawnCount; i++)
 		{
 			position = new Vector3(Random.Range(-spawnRange,spawnRange),Random.Range(-spawnRange,spawnRange),Random.Range(-spawnRange,spawnRange));
-			// parentPosition stays zero until the first Update, so the spawn from Start centres on
-			// the world origin.
 			position = position + parentPosition;
 			// Integer Random.Range excludes max, so indices run from min to max-1 and max must not
 			// exceed the array length.

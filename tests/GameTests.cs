@@ -37,11 +37,15 @@ public class GameTests {
 		Play.Hold(0.02f, "q");
 		Assert.Equal(8, ship.rotateYaw);
 
-		// With no fuel the last thrust is kept and new keys are not read.
-		ship.fuel = 0;
-		Play.Hold(0.5f, "s");
-		Assert.Equal(0, ship.fuel);
-		Assert.Equal(0, ship.movingForward);
+		// Fuel running out under a held key and a moving mouse stops thrust and steering.
+		ship.fuel = 0.05f;
+		Engine.Hold("w");
+		Engine.mouseX = 1;
+		Engine.Run(0.1f);
+		ship.rigidbody.velocity = ship.rigidbody.angularVelocity = Vector3.zero;
+		Engine.Run(0.5f);
+		Assert.Equal(Vector3.zero, ship.rigidbody.velocity);
+		Assert.Equal(Vector3.zero, ship.rigidbody.angularVelocity);
 	}
 
 	[Fact]

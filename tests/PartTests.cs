@@ -38,7 +38,9 @@ public class PartTests {
 	static void Waves<T>() where T : MonoBehaviour, new() {
 		Play.Space();
 		GameObject[] prefabs = { Engine.Prefab(new GameObject("A")), Engine.Prefab(new GameObject("B")), Engine.Prefab(new GameObject("C")) };
-		dynamic spawner = new GameObject("Spawner").AddComponent<T>();
+		GameObject parent = new GameObject("Spawner");
+		parent.transform.position = new Vector3(1000, 0, 0);
+		dynamic spawner = parent.AddComponent<T>();
 		spawner.roidPrefab = prefabs;
 		spawner.min = 1;
 		spawner.max = 3;
@@ -52,7 +54,7 @@ public class PartTests {
 		GameObject[] wave = Engine.scene.Where(go => go.name.EndsWith("(Clone)")).ToArray();
 		Assert.Equal(5, wave.Length);
 		Assert.All(wave, go => Assert.Contains(go.name, new[] { "B(Clone)", "C(Clone)" }));
-		Assert.All(wave, go => Assert.InRange(Vector3.Distance(go.transform.position, Vector3.zero), 0, 10 * 1.7321f));
+		Assert.All(wave, go => Assert.InRange(Vector3.Distance(go.transform.position, parent.transform.position), 0, 10 * 1.7321f));
 		Engine.Run(1.1f);
 		Assert.Equal(10, Engine.scene.Count(go => go.name.EndsWith("(Clone)")));
 		Assert.Equal(7, (int)spawner.spawnCount);
@@ -178,5 +180,6 @@ public class PartTests {
 		Play.Click("I QUIT!");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.True(GameObject.Find("Loading screen"));
+		Assert.Equal(1, Time.timeScale);
 	}
 }

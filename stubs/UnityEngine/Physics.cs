@@ -9,7 +9,7 @@ namespace UnityEngine {
 		public float mass = 1;
 		public float drag;
 		public float angularDrag = 0.05f;
-		internal Vector3 angularVelocity;
+		public Vector3 angularVelocity;
 		Vector3 force;
 		Vector3 torque;
 
