@@ -8,7 +8,7 @@ using System.Linq;
 namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
-		public static float fixedDeltaTime = 0.02f;
+		public static float fixedDeltaTime = Engine.step;
 		public static float deltaTime { get; internal set; }
 		public static float time { get; internal set; }
 	}
