@@ -30,7 +30,7 @@ public class MissileAI : MonoBehaviour {
 	
 	void Start () {
 		player = GameObject.FindGameObjectWithTag("Player");
-		ShipController Mississile = player.GetComponent<ShipController>();
+		ShipController shipController = player.GetComponent<ShipController>();
 		// The target is read once from the static ShipController.missTargetGO, which must be set
 		// before this missile starts.
 		TargetGO = ShipController.missTargetGO;
