@@ -134,9 +134,9 @@ public class PlayerController : MonoBehaviour {
 				// 0.75 s.
 				if (Input.GetMouseButtonDown(1) && ready)
 				{
-					AudioClip swingsb = Resources.Load("Sounds/RPGSoundPack/battle/swing") as AudioClip;
+					AudioClip swing = Resources.Load("Sounds/RPGSoundPack/battle/swing") as AudioClip;
 					
-					audio.PlayOneShot(swingsb);
+					audio.PlayOneShot(swing);
 					setAttackingTrue();
 					Invoke("ThrowProj", 0.5f);
 					Invoke("setAttackingFalse", 0.75f);
@@ -260,8 +260,8 @@ public class PlayerController : MonoBehaviour {
 		// damageEffect must be assigned; each spawned copy is removed after one second.
 		GameObject bloodGo =  (GameObject)Instantiate(damageEffect, transform.position, Quaternion.Euler(new Vector3(0,0,0)));
 		Destroy(bloodGo, 1.0f);
-		AudioClip oguh =  Resources.Load("Sounds/RPGSoundPack/NPC/ogre/ogre1") as AudioClip;
-		audio.PlayOneShot(oguh);
+		AudioClip hurt =  Resources.Load("Sounds/RPGSoundPack/NPC/ogre/ogre1") as AudioClip;
+		audio.PlayOneShot(hurt);
 
 	}
 	
